@@ -94,10 +94,10 @@ public static class Program {
 
 	static GameObject Find(string name) => GameObject.Find(name) ?? throw new MissingMemberException("no active object " + name);
 
-	/// <summary>Calls a public method of the object's script, as a trigger or another script would.</summary>
+	/// <summary>Calls a method of the object's script by name, as a trigger, a message or another script would.</summary>
 	static void Send(GameObject target, string method, GameObject other) {
 		MonoBehaviour script = target.GetComponent<MonoBehaviour>();
-		MethodInfo m = script?.GetType().GetMethod(method) ?? throw new MissingMemberException(target.name + " has no method " + method);
+		MethodInfo m = script?.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) ?? throw new MissingMemberException(target.name + " has no method " + method);
 		object result = m.Invoke(script, other == null ? null : new object[] { other });
 		if (result is IEnumerator routine) script.StartCoroutine(routine);
 		else if (result != null) Console.WriteLine(method + ": " + result);
@@ -142,7 +142,7 @@ public static class Program {
 	}
 
 	static void BuildRace() {
-		GameObject cam = Obj("Main Camera", null, "MainCamera");
+		GameObject cam = Obj("Camera", null, "MainCamera");
 		cam.AddComponent<Camera>();
 		GameObject hud = Obj("menu_game"), end = Obj("menu_end", null, null, false);
 		LevelManager level = Obj("LevelManager").AddComponent<LevelManager>();

@@ -129,6 +129,7 @@ public class LevelManager : MonoBehaviour {
 	{
 		if(!end)
 		{
+			end=true;
 			menu_game.SetActive(false);
 			yield return new WaitForSeconds(1.0F);
 			menu_end.SetActive(true);
@@ -517,8 +518,8 @@ public class LevelManager : MonoBehaviour {
 	public void Restart()
 	{
 
-		car.transform.position = targetspawn[0].transform.position;
-		car.transform.rotation = targetspawn[0].transform.rotation;
+		car.transform.position = StartPoint[0].transform.position;
+		car.transform.rotation = StartPoint[0].transform.rotation;
 
 	}
 	

@@ -87,6 +87,7 @@ public class easy : MonoBehaviour {
 		txtinfo.Text=string.Empty;
 		ready=true;
 		end=false;
+		start_ennemy();
 		// First fly spawns 3 seconds after ready, then one every second until finish cancels this
 		// invoke by name, so the string must match the method name.
 		InvokeRepeating("ennemy",3.0f,1.0f);
