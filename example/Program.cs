@@ -27,7 +27,7 @@ public static class Program {
 		Host.scenes["Race"] = BuildRace;
 		Host.scenes["Flies"] = BuildFlies;
 		manager = new GameObject("GameManager");
-		GameObject car = Obj("car", Obj("prefabs", manager, null, false));
+		GameObject car = Obj("kart", Obj("prefabs", manager, null, false));
 		car.AddComponent<IRDSCarControllInput>();
 		car.AddComponent<IRDSDrivetrain>();
 		car.AddComponent<IRDSPlayerControls>();

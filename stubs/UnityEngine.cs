@@ -19,6 +19,7 @@ namespace UnityEngine {
 		/// <summary>Copies the object, its components' fields and its children, then wakes the copy.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			GameObject copy = ((GameObject)original).Copy();
+			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			if (copy.activeSelf) foreach (GameObject o in copy.Live()) o.Wake();

@@ -4,7 +4,7 @@ using Xunit;
 
 public class FliesTests : Play {
 	static easy Level => easy.me;
-	static int Count(string name) => Object.FindObjectsOfType<GameObject>().Count(o => o.name == name);
+	static int Count(string prefab) => Object.FindObjectsOfType<GameObject>().Count(o => o.name == prefab + "(Clone)");
 
 	[Fact]
 	public void StartShowsStartThenSpawnsEnemiesFliesAndEndsAfterAMinute() {
