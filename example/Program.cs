@@ -83,10 +83,8 @@ public static class Program {
 				return;
 			}
 			Host.Frame(0);
-		} catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException) {
-			Console.WriteLine("cannot read: " + line);
-		} catch (MissingMemberException e) {
-			Console.WriteLine(e.Message);
+		} catch (Exception e) {
+			Console.WriteLine("cannot run \"" + line + "\": " + (e.InnerException ?? e).Message);
 		}
 	}
 

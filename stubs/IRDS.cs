@@ -20,8 +20,7 @@ public class IRDSCarControllInput : MonoBehaviour {
 	public float throttle = 1;
 
 	void Awake() {
-		Camera cam = Camera.main;
-		if (cam != null && cam.GetComponent<IRDSCarCamera>() != null) cam.GetComponent<IRDSCarCamera>().opponents.Add(this);
+		Camera.main?.GetComponent<IRDSCarCamera>()?.opponents.Add(this);
 	}
 
 	public float GetTopSpeed() => topSpeedLimit;
