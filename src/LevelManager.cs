@@ -62,6 +62,7 @@ public class LevelManager : MonoBehaviour {
 	/// The score.
 	/// </summary>
 	public int score;
+	public int bonus; // Obstacle points, kept on top of the distance
 	
 	/// <summary>
 	/// The AirTime bonus.
@@ -310,6 +311,7 @@ public class LevelManager : MonoBehaviour {
 	public void obstacle(GameObject obj)
 	{
 		score+=100;
+		bonus+=100;
 		if(ImpactSound!=null)
 		{
 		ImpactSound.Play();
@@ -320,9 +322,9 @@ public class LevelManager : MonoBehaviour {
 		// hand.
 		levelirds.overrideNitroInputPlayer=true; // No Nitro Imput Allowed
 		input.activateNitro=true; // Force Nitro
-		StopCoroutine(stopnitro());
+		StopCoroutine("stopnitro");
 		// stopnitro clears both the forced nitro and the override after 3 s.
-		StartCoroutine(stopnitro());
+		StartCoroutine("stopnitro");
 	}
 	IEnumerator stopnitro()
 	{
@@ -459,6 +461,7 @@ public class LevelManager : MonoBehaviour {
 		MobileControls.SetActive(true);
 		}
 		score=0;
+		bonus=0;
 
 	}
 	public float lerp;
@@ -466,7 +469,8 @@ public class LevelManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Speed is m/s times 2.237, floored and clamped to 0..999, so 20 m/s shows "44k". Score is the
-	/// straight-line distance in metres from the first "Respawn" point, so driving back lowers it.
+	/// straight-line distance in metres from the first "Respawn" point, so driving back lowers it,
+	/// plus the obstacle bonus.
 	/// </summary>
 	void LateUpdate()
 	{
@@ -475,7 +479,7 @@ public class LevelManager : MonoBehaviour {
 			// Speed
 			float speed = Mathf.Clamp(Mathf.Floor(car.rigidbody.velocity.magnitude * MphtoMps), 0, 999);
 			// Score
-			score =(int)Vector3.Distance(car.transform.position,playerspawn[0].transform.position);
+			score =(int)Vector3.Distance(car.transform.position,playerspawn[0].transform.position)+bonus;
 			// Constant downforce of 10000 along the car's down axis, applied every frame.
 			car.rigidbody.AddForce(-car.transform.up*10000.0f);
 			

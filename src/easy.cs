@@ -241,7 +241,7 @@ public class easy : MonoBehaviour {
 	/// Bounces this object 1.3 units down and back once, relative to its position, over 0.25 s.
 	/// </summary>
 	void fall(){
-		TweenParms parms = new TweenParms().Prop("position", new Vector3(0,-1.3f,0) , true).Ease(EaseType.EaseInOutBounce).Loops(1,LoopType.Yoyo);
+		TweenParms parms = new TweenParms().Prop("position", new Vector3(0,-1.3f,0) , true).Ease(EaseType.EaseInOutBounce).Loops(2,LoopType.Yoyo);
 		HOTween.To(transform,0.25F,parms);
 	}
 	void On_Cancel( Gesture gesture )

@@ -134,12 +134,13 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 		internal class Routine {
 			public IEnumerator body;
-			public string invoke;
+			public string invoke, name;
 			public double wake;
 			public int frame;
 		}
 		internal List<Routine> routines = new List<Routine>();
 		internal bool awake, started;
+		string starting;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal override Component Clone(GameObject owner) {
@@ -172,15 +173,20 @@ namespace UnityEngine {
 		}
 
 		public void StartCoroutine(IEnumerator routine) {
-			Run(new Routine { body = routine });
+			string name = starting;
+			starting = null;
+			Run(new Routine { body = routine, name = name });
 		}
 
+		/// <summary>The coroutine keeps the method's name, so StopCoroutine(string) can stop it.</summary>
 		public void StartCoroutine(string methodName) {
+			starting = methodName;
 			Send(methodName);
+			starting = null;
 		}
 
-		public void StopCoroutine(IEnumerator routine) {
-			routines.RemoveAll(r => r.body == routine);
+		public void StopCoroutine(string methodName) {
+			routines.RemoveAll(r => r.name == methodName);
 		}
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {

@@ -98,11 +98,10 @@ public class FliesTests : Play {
 	}
 
 	[Fact]
-	public void FallBouncesThePosition13UnitsDownIn025Seconds() {
-		Run("load Flies", "send easy fall", "wait 0.125");
-		float y = Find("easy").transform.position.y;
-		Assert.InRange(y, -1.3f, -0.01f);
-		Run("wait 0.2");
+	public void FallBouncesThePosition13UnitsDownAndBackIn025SecondsEach() {
+		Run("load Flies", "send easy fall", "wait 0.25");
 		Assert.Equal(-1.3f, Find("easy").transform.position.y, 4);
+		Run("wait 0.3");
+		Assert.Equal(0f, Find("easy").transform.position.y, 4);
 	}
 }

@@ -54,6 +54,8 @@ public class RaceTests : Play {
 		int score = Level.score;
 		Level.obstacle(Car);
 		Assert.Equal(score + 100, Level.score);
+		Host.Frame(0);
+		Assert.Equal(score + 100, Level.score);
 		Assert.True(Level.ImpactSound.isPlaying);
 		Assert.Equal(10, Level.pardolar.particleCount);
 		Assert.True(Input.activateNitro && Level.levelirds.overrideNitroInputPlayer);
