@@ -140,7 +140,6 @@ namespace UnityEngine {
 		}
 		internal List<Routine> routines = new List<Routine>();
 		internal bool awake, started;
-		string starting;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal override Component Clone(GameObject owner) {
@@ -158,7 +157,7 @@ namespace UnityEngine {
 			Send("OnEnable");
 		}
 
-		/// <summary>Calls a method by name, private ones too; an IEnumerator result runs as a coroutine.</summary>
+		/// <summary>Calls a method by name, private ones too; an IEnumerator result runs as a coroutine under that name.</summary>
 		internal void Send(string message, params object[] args) {
 			Type type = GetType();
 			if (!methods.TryGetValue((type, message), out MethodInfo m)) {
@@ -166,23 +165,18 @@ namespace UnityEngine {
 			}
 			if (m == null || m.GetParameters().Length != args.Length) return;
 			try {
-				if (m.Invoke(this, args) is IEnumerator routine) StartCoroutine(routine);
+				if (m.Invoke(this, args) is IEnumerator routine) Run(new Routine { body = routine, name = message });
 			} catch (TargetInvocationException e) {
 				Console.WriteLine("Exception: " + e.InnerException);
 			}
 		}
 
 		public void StartCoroutine(IEnumerator routine) {
-			string name = starting;
-			starting = null;
-			Run(new Routine { body = routine, name = name });
+			Run(new Routine { body = routine });
 		}
 
-		/// <summary>The coroutine keeps the method's name, so StopCoroutine(string) can stop it.</summary>
 		public void StartCoroutine(string methodName) {
-			starting = methodName;
 			Send(methodName);
-			starting = null;
 		}
 
 		public void StopCoroutine(string methodName) {
