@@ -51,7 +51,7 @@ public class LevelManager : MonoBehaviour {
 	/// <summary>
 	/// Meters/second to miles/hour factor.
 	/// </summary>
-	private const float MphtoMps = 2.237f;
+	private const float MpsToMph = 2.237f;
 	
 	/// <summary>
 	/// The ArkCollected counter.
@@ -477,7 +477,7 @@ public class LevelManager : MonoBehaviour {
 		if(car!=null)
 		{
 			// Speed
-			float speed = Mathf.Clamp(Mathf.Floor(car.rigidbody.velocity.magnitude * MphtoMps), 0, 999);
+			float speed = Mathf.Clamp(Mathf.Floor(car.rigidbody.velocity.magnitude * MpsToMph), 0, 999);
 			// Score
 			score =(int)Vector3.Distance(car.transform.position,playerspawn[0].transform.position)+bonus;
 			// Constant downforce of 10000 along the car's down axis, applied every frame.
