@@ -163,7 +163,7 @@ public class easy : MonoBehaviour {
 			menu_end.SetActive(true);
 			// inlevel is copied so the best score shown matches the slot written just above, even
 			// if inlevel changes.
-			int tmp_v = GameManager.me.inlevel;
+			int inlevel = GameManager.me.inlevel;
 			// Run score is the kill score times the current level number, read before now_level is
 			// incremented. For example, score 12 at now_level 3 gives 36 and now_level becomes 4.
 			GameManager.me.now_score=score*GameManager.me.now_level;
@@ -184,7 +184,7 @@ public class easy : MonoBehaviour {
 			// screen.
 			GameManager.me.saveProgress();
 			txt_fin_score.Text = "Score: "+ score.ToString();
-			txt_fin_best.Text = "Best: "+GameManager.me.lvl[tmp_v].ToString();
+			txt_fin_best.Text = "Best: "+GameManager.me.lvl[inlevel].ToString();
 			yield return new WaitForSeconds(1.0f);
 			SA_Singleton<AndroidAdMobController>.instance.ShowInterstitialAd ();
 			// Only after this do touches on the end screen load a scene.
@@ -543,19 +543,18 @@ public class easy : MonoBehaviour {
 	} 
 	
 	/// <summary>
-	/// Picks a random point on the XZ plane inside the area's BoxCollider bounds, at y = 0. The
-	/// names do not match the axes: the min to max order is what Random.Range relies on.
+	/// Picks a random point on the XZ plane inside the area's BoxCollider bounds, at y = 0.
 	/// </summary>
 	public Vector3 randompos(GameObject area){
 		
-		float arearight=area.GetComponent<BoxCollider>().bounds.min.x;
-		float arealeft=area.GetComponent<BoxCollider>().bounds.max.x;
-		float areatop=area.GetComponent<BoxCollider>().bounds.min.z;
-		float areadown=area.GetComponent<BoxCollider>().bounds.max.z;
+		float arealeft=area.GetComponent<BoxCollider>().bounds.min.x;
+		float arearight=area.GetComponent<BoxCollider>().bounds.max.x;
+		float areadown=area.GetComponent<BoxCollider>().bounds.min.z;
+		float areatop=area.GetComponent<BoxCollider>().bounds.max.z;
 		
-		float x=Random.Range(arearight,arealeft);
+		float x=Random.Range(arealeft,arearight);
 		
-		float z=Random.Range(areatop,areadown);
+		float z=Random.Range(areadown,areatop);
 		Vector3 nextrandpos=new Vector3(x,0,z);
 		
 		return nextrandpos;
