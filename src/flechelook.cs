@@ -21,8 +21,8 @@ public class flechelook : MonoBehaviour {
 			obj=GameObject.FindGameObjectWithTag("Finish");
 		}
 		if(obj != null){
-			base.gameObject.transform.root.transform.position=Camera.main.transform.position;
-			base.gameObject.transform.root.transform.rotation=Camera.main.transform.rotation;
+			transform.root.position=Camera.main.transform.position;
+			transform.root.rotation=Camera.main.transform.rotation;
 			// Uses the arrow's own height so LookAt turns it only around the vertical axis.
 			Vector3 relativePos = new Vector3(obj.transform.position.x,transform.position.y,obj.transform.position.z);
 			
