@@ -238,7 +238,7 @@ public class easy : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Bounces this object 1.3 units down and back once, relative to its position, over 0.25 s.
+	/// Bounces this object 1.3 units down and back once, relative to its position, 0.25 s each way.
 	/// </summary>
 	void fall(){
 		TweenParms parms = new TweenParms().Prop("position", new Vector3(0,-1.3f,0) , true).Ease(EaseType.EaseInOutBounce).Loops(2,LoopType.Yoyo);
